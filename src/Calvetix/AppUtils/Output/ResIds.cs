@@ -3,9 +3,8 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTabControl;
-using MSPluginBase;
 
-namespace Calvetix.AppUtils.Output
+namespace Dralaren.GarmeNex.MSOutputProcess
 {
     /// <summary>
     /// リソースID一覧クラス
