@@ -10,7 +10,7 @@ using Dralaren.GarmeNex.Support;
 
 namespace Dralaren.GarmeNex.MSProcessBase
 {
-    public abstract class PEProcessPluginBase : IMSPlugin
+    public abstract class PEProcessPluginBase : IMSPlugin, IMSProcess
     {
         protected UILocation m_UILocation;
         protected string m_strID = string.Empty;
@@ -36,6 +36,7 @@ namespace Dralaren.GarmeNex.MSProcessBase
         public IMSHost HostApplication { get { return host; } }
         public string ParentID { get { return string.Empty; } }
         public TransformUIClass UIClass { get; set; }
+        public string ProcessResultID { get { return m_strID; } }
         public string DisplayCaption { get { return displayCaption; } }
         public string DisplayTooltip { get { return displayTooltip; } }
         public Shortcut Shortcut { get { return shortcut; } }
