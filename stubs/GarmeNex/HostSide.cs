@@ -180,12 +180,9 @@ namespace Dralaren.GarmeNex.Host
         public int CurrentStepExecutionIndex { get; set; }
         public IMSProcessChain ProcessChain { get; set; }
         public bool IsProcessing { get; set; }
-        public event ProcessSettingsChangedHandler ProcessSettingsChanged;
 
-        public void FireProcessSettingsChanged(object sender, ProcessSettingsChangedEventArgs e)
-        {
-            ProcessSettingsChanged?.Invoke(sender, e);
-        }
+        /// <summary>The chain's own settings do not change here: the steps raise their own event.</summary>
+        public void FireProcessSettingsChanged(object sender, ProcessSettingsChangedEventArgs e) { }
 
         /// <summary>The source spectra of a step: the spectra of the sample.</summary>
         public void AddSourceSpectra(int stepIndex, IEnumerable<SampleGraph> graphs)

@@ -79,7 +79,7 @@ namespace Dralaren.GarmeNex.HostProgram
             session.Host.TopPanel = mainPanel;
             session.Host.GuiContext = System.Threading.SynchronizationContext.Current ?? new WindowsFormsSynchronizationContext();
             session.Host.Synch += (s, e) => { if (e.Name == OutputUIEvent.EventName) reportButton.Enabled = (bool)e.Data; };
-            session.Chain.ProcessSettingsChanged += (s, e) => summary.Text = e.ParametersSummary;
+            session.Step.ProcessSettingsChanged += (s, e) => summary.Text = e.ParametersSummary;
 
             Button outputButton = new Button
             {
