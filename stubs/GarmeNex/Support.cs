@@ -204,6 +204,7 @@ namespace Dralaren.GarmeNex.Support
         private static void Append(string line)
         {
             string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Settings.Get("AuditLog"));
+            Directory.CreateDirectory(Path.GetDirectoryName(log));
             File.AppendAllText(log, line + Environment.NewLine);
         }
     }

@@ -127,15 +127,13 @@ namespace Infragistics.Win.UltraWinEditors
         {
             Controls.Clear();
             buttons.Clear();
-            int y = 0;
             for (int i = 0; i < Items.Count; i++)
             {
                 int index = i;
-                RadioButton rb = new RadioButton { Text = Items[i].DisplayText, AutoSize = true, Location = new Point(0, y), Checked = i == checkedIndex };
+                RadioButton rb = new RadioButton { Text = Items[i].DisplayText, AutoSize = true, Location = new Point(i * 130, 2), Checked = i == checkedIndex };
                 rb.CheckedChanged += (s, e) => { if (rb.Checked) CheckedIndex = index; };
                 buttons.Add(rb);
                 Controls.Add(rb);
-                y += rb.PreferredSize.Height + ItemSpacingVertical / 4;
             }
         }
 

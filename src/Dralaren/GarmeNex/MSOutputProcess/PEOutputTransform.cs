@@ -164,11 +164,11 @@ namespace Dralaren.GarmeNex.MSOutputProcess
 				errorList.Add( ex.Message );
 				// Any exception makes the method return false, both through the error list and
 				// through this flag.
-				ret = true;
+				ret = false;
 			}
 			// Success needs both no recorded errors and a true combined result; service calls add
 			// to errorList, so a step can return true and still fail the run here.
-			return (errorList.Count == 0 && !ret); 
+			return (errorList.Count == 0 && ret); 
 		}
 		/// <summary>
 		/// Property Errors...
@@ -954,8 +954,7 @@ namespace Dralaren.GarmeNex.MSOutputProcess
                                     exportResultToFolder = exportResultsService.ExportResultToFolder( errorList );
                                 }
                             }
-                            //there may have no gui spectrum id if it is batch process
-                            if (string.IsNullOrEmpty(_guiSpectrumID))
+                            //the gui spectrum id of this sample, also when it is a batch process
                             {
                                 if (graphPlugin.ID != spectrumID)
                                 {
