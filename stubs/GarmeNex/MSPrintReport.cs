@@ -202,22 +202,32 @@ namespace Dralaren.GarmeNex.MSPrintReport
         }
     }
 
-    public class PEExportSpectraServiceProvider
+    /// <summary>An export of the host's samples to a path.</summary>
+    public abstract class ExportServiceProvider
     {
-        private readonly IMSHost host;
-        private readonly string path;
-        private readonly List<string> spectrumIDs;
-        private readonly SpectrumExportFormats format;
-        private readonly bool overwrite;
+        protected readonly IMSHost host;
+        protected readonly string path;
+        protected readonly List<string> spectrumIDs;
+        protected readonly bool overwrite;
 
-        public PEExportSpectraServiceProvider(IMSHost host, IMSTransformUIOutputSupport step, string path,
-            List<string> spectrumIDs, SpectrumExportFormats format, bool overwrite)
+        protected ExportServiceProvider(IMSHost host, string path, List<string> spectrumIDs, bool overwrite)
         {
             this.host = host;
             this.path = path;
             this.spectrumIDs = spectrumIDs;
-            this.format = format;
             this.overwrite = overwrite;
+        }
+    }
+
+    public class PEExportSpectraServiceProvider : ExportServiceProvider
+    {
+        private readonly SpectrumExportFormats format;
+
+        public PEExportSpectraServiceProvider(IMSHost host, IMSTransformUIOutputSupport step, string path,
+            List<string> spectrumIDs, SpectrumExportFormats format, bool overwrite)
+            : base(host, path, spectrumIDs, overwrite)
+        {
+            this.format = format;
         }
 
         public bool ExportSpectrum(List<string> errors)
@@ -249,22 +259,15 @@ namespace Dralaren.GarmeNex.MSPrintReport
         }
     }
 
-    public class PEExportResultsServiceProvider
+    public class PEExportResultsServiceProvider : ExportServiceProvider
     {
-        private readonly IMSHost host;
-        private readonly string path;
-        private readonly List<string> spectrumIDs;
         private readonly ResultExportFormats format;
-        private readonly bool overwrite;
 
         public PEExportResultsServiceProvider(IMSHost host, IMSTransformUIOutputSupport step, string path,
             List<string> spectrumIDs, ResultExportFormats format, bool overwrite)
+            : base(host, path, spectrumIDs, overwrite)
         {
-            this.host = host;
-            this.path = path;
-            this.spectrumIDs = spectrumIDs;
             this.format = format;
-            this.overwrite = overwrite;
         }
 
         private IEnumerable<DataTable> Tables(SampleGraph graph)

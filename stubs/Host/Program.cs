@@ -69,6 +69,7 @@ namespace Dralaren.GarmeNex.HostProgram
         private readonly Label summary = new Label { Dock = DockStyle.Bottom, Height = 48 };
         private readonly TextBox output = new TextBox { Dock = DockStyle.Bottom, Height = 90, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical };
         private readonly Button reportButton = new Button { Text = "Report", AutoSize = true };
+        private readonly Label reportState = new Label { AutoSize = true, MaximumSize = new Size(95, 0) };
         private readonly ToolTip toolTip = new ToolTip();
 
         public MainWindow(HostSession session)
@@ -78,7 +79,7 @@ namespace Dralaren.GarmeNex.HostProgram
             ClientSize = new Size(820, 640);
             session.Host.TopPanel = mainPanel;
             session.Host.GuiContext = System.Threading.SynchronizationContext.Current ?? new WindowsFormsSynchronizationContext();
-            session.Host.Synch += (s, e) => { if (e.Name == OutputUIEvent.EventName) reportButton.Enabled = (bool)e.Data; };
+            session.Host.Synch += (s, e) => { if (e.Name == OutputUIEvent.EventName) reportState.Text = "Report settings complete: " + ((bool)e.Data ? "yes" : "no"); };
             session.Step.ProcessSettingsChanged += (s, e) => summary.Text = e.ParametersSummary;
 
             Button outputButton = new Button
@@ -111,6 +112,7 @@ namespace Dralaren.GarmeNex.HostProgram
             left.Controls.Add(outputButton);
             left.Controls.Add(runButton);
             left.Controls.Add(reportButton);
+            left.Controls.Add(reportState);
 
             Controls.Add(tabs);
             Controls.Add(summary);

@@ -1,5 +1,5 @@
 // Stand-in for the Infragistics grid: a DataGridView bound to a table, with band 0's columns,
-// cell activation and hiding, CellChange on a click and AfterCellUpdate on commit.
+// cell activation and hiding, CellChange on a click into an editable cell and AfterCellUpdate on commit.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -145,10 +145,10 @@ namespace Infragistics.Win.UltraWinGrid
             AllowUserToDeleteRows = false;
             RowHeadersVisible = false;
             AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
-            CurrentCellDirtyStateChanged += (s, e) =>
+            CellContentClick += (s, e) =>
             {
-                if (IsCurrentCellDirty && CurrentCell != null)
-                    CellChange?.Invoke(this, new CellEventArgs(CellAt(CurrentCell.ColumnIndex, CurrentCell.RowIndex)));
+                if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && !Columns[e.ColumnIndex].ReadOnly)
+                    CellChange?.Invoke(this, new CellEventArgs(CellAt(e.ColumnIndex, e.RowIndex)));
             };
             DataBindingComplete += (s, e) => { foreach (UltraGridColumn c in Band.Columns.All) ApplyColumn(c); };
         }
@@ -203,9 +203,13 @@ namespace Infragistics.Win.UltraWinGrid
         {
             if (action != UltraGridAction.ExitEditMode || CurrentCell == null)
                 return false;
-            UltraGridCell cell = CellAt(CurrentCell.ColumnIndex, CurrentCell.RowIndex);
+            DataGridViewCell current = CurrentCell;
+            UltraGridCell cell = CellAt(current.ColumnIndex, current.RowIndex);
+            object edited = current.EditedFormattedValue;
             CommitEdit(DataGridViewDataErrorContexts.Commit);
             EndEdit();
+            if (current is DataGridViewCheckBoxCell && !Equals(current.Value, edited))
+                current.Value = edited;
             if (BindingContext != null && dataSource != null)
                 BindingContext[dataSource].EndCurrentEdit();
             AfterCellUpdate?.Invoke(this, new CellEventArgs(cell));
