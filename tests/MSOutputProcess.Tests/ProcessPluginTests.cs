@@ -27,6 +27,21 @@ namespace MSOutputProcess.Tests
         }
 
         [Fact]
+        public void DefaultParametersRereadTheTemplateSections()
+        {
+            var session = new Dralaren.GarmeNex.HostProgram.HostSession();
+            var panel = new System.Windows.Forms.Panel();
+            session.Plugin.Activate(panel);
+            var display = (PEOutputSetupDisplay)panel.Controls[0];
+            Display.Control<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(display, "ultraCheckIncludeAll").Checked = false;
+            Assert.Empty((ArrayList)((TransformParameters)session.Plugin.GetTransformParametersCopy())["PrintSections"]);
+
+            session.Plugin.GetDefaultTransformParameters();
+
+            Assert.Equal(7, ((ArrayList)((TransformParameters)session.Plugin.GetTransformParametersCopy())["PrintSections"]).Count);
+        }
+
+        [Fact]
         public void EnhancedSecurityForcesPdfAndKeepsEsOnlySections()
         {
             using (new TestSettings().Set("EnhancedSecurity", "true"))
