@@ -83,7 +83,7 @@ namespace Dralaren.GarmeNex.MSPrintReport
 
         public bool GenerateReport(List<string> errors, ArrayList sections, string logo)
         {
-            try
+            return Service.Attempt(errors, () =>
             {
                 Blocks.Clear();
                 if (!string.IsNullOrEmpty(logo))
@@ -106,13 +106,7 @@ namespace Dralaren.GarmeNex.MSPrintReport
                     else
                         Blocks.Add(new ReportBlock { Text = value == null ? "(no data)" : value.ToString() });
                 }
-                return true;
-            }
-            catch (Exception ex)
-            {
-                errors.Add(ex.Message);
-                return false;
-            }
+            });
         }
 
         private bool Secured { get { string ext = Path.GetExtension(path).ToLowerInvariant(); return ext == ".spdf" || ext == ".srtf"; } }
@@ -129,39 +123,27 @@ namespace Dralaren.GarmeNex.MSPrintReport
 
         public bool SaveReport(List<string> errors)
         {
-            try
+            return Service.Attempt(errors, () =>
             {
                 Write(path);
                 if (Secured)
                     ESFileSecurity.WriteMD5File(path);
-                return true;
-            }
-            catch (Exception ex)
-            {
-                errors.Add(ex.Message);
-                return false;
-            }
+            });
         }
 
         /// <summary>Plain printer: the report into the print folder set in the settings.</summary>
         public bool PrintReport(List<string> errors)
         {
-            try
+            return Service.Attempt(errors, () =>
             {
                 Write(Path.Combine(Settings.Folder("PrintFolder"), Path.GetFileName(path)));
-                return true;
-            }
-            catch (Exception ex)
-            {
-                errors.Add(ex.Message);
-                return false;
-            }
+            });
         }
 
         /// <summary>Plain mail: an .eml with the report attached, into the e-mail folder set in the settings.</summary>
         public bool EmailReport(List<string> errors, IMSHost host)
         {
-            try
+            return Service.Attempt(errors, () =>
             {
                 if (!SupportMethods.IsEmailConfigured(host))
                     throw new InvalidOperationException("E-mail is not configured.");
@@ -179,6 +161,18 @@ namespace Dralaren.GarmeNex.MSPrintReport
                 string folder = Settings.Folder("EmailFolder");
                 Directory.CreateDirectory(folder);
                 File.WriteAllText(Path.Combine(folder, Path.GetFileNameWithoutExtension(path) + ".eml"), eml.ToString());
+            });
+        }
+    }
+
+    internal static class Service
+    {
+        /// <summary>Runs the work; a failure's reason goes into the errors list and gives false.</summary>
+        public static bool Attempt(List<string> errors, Action work)
+        {
+            try
+            {
+                work();
                 return true;
             }
             catch (Exception ex)
@@ -232,7 +226,7 @@ namespace Dralaren.GarmeNex.MSPrintReport
 
         public bool ExportSpectrum(List<string> errors)
         {
-            try
+            return Service.Attempt(errors, () =>
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
                 foreach (string id in spectrumIDs)
@@ -249,13 +243,7 @@ namespace Dralaren.GarmeNex.MSPrintReport
                         default: File.WriteAllText(path, SpectrumFormats.Lines(graph, ",")); break;
                     }
                 }
-                return true;
-            }
-            catch (Exception ex)
-            {
-                errors.Add(ex.Message);
-                return false;
-            }
+            });
         }
     }
 
@@ -280,7 +268,7 @@ namespace Dralaren.GarmeNex.MSPrintReport
         /// <summary>The sample's result tables into one file: CSV blocks, or an XLS sheet a table.</summary>
         public bool ExportResultToFolder(List<string> errors)
         {
-            try
+            return Service.Attempt(errors, () =>
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
                 foreach (string id in spectrumIDs)
@@ -303,20 +291,14 @@ namespace Dralaren.GarmeNex.MSPrintReport
                         File.WriteAllText(path, text.ToString());
                     }
                 }
-                return true;
-            }
-            catch (Exception ex)
-            {
-                errors.Add(ex.Message);
-                return false;
-            }
+            });
         }
 
         /// <summary>The sample's results added to the one file, a line a value, with the header once;
         /// overwrite starts the file anew.</summary>
         public bool ExportResultToFile(List<string> errors)
         {
-            try
+            return Service.Attempt(errors, () =>
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
                 if (overwrite && File.Exists(path))
@@ -336,13 +318,7 @@ namespace Dralaren.GarmeNex.MSPrintReport
                     }
                 }
                 Tabular.Append(lines, path, format);
-                return true;
-            }
-            catch (Exception ex)
-            {
-                errors.Add(ex.Message);
-                return false;
-            }
+            });
         }
     }
 
@@ -364,20 +340,14 @@ namespace Dralaren.GarmeNex.MSPrintReport
         /// <summary>The table to the file; rows are added to an existing file when append.</summary>
         public bool ExportResultToFolder(List<string> errors)
         {
-            try
+            return Service.Attempt(errors, () =>
             {
                 string folder = Path.GetDirectoryName(Path.GetFullPath(fileName));
                 Directory.CreateDirectory(folder);
                 if (!append && File.Exists(fileName))
                     File.Delete(fileName);
                 Tabular.Append(table, fileName, format);
-                return true;
-            }
-            catch (Exception ex)
-            {
-                errors.Add(ex.Message);
-                return false;
-            }
+            });
         }
     }
 }
