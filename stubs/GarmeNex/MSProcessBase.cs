@@ -39,8 +39,6 @@ namespace Dralaren.GarmeNex.MSProcessBase
         public string ProcessResultID { get { return m_strID; } }
         public string DisplayCaption { get { return displayCaption; } }
         public string DisplayTooltip { get { return displayTooltip; } }
-        public Shortcut Shortcut { get { return shortcut; } }
-        public Icon SmallIcon { get { return smallIcon; } }
         public Icon LargeIcon { get { return largeIcon; } }
 
         /// <summary>The text of the derived plug-in's own string table; works before Initialize.</summary>

@@ -308,10 +308,5 @@ namespace Infragistics.Win.UltraWinToolTip
         {
             SetToolTip(control, info == null ? null : info.ToolTipText);
         }
-
-        public UltraToolTipInfo GetUltraToolTip(Control control)
-        {
-            return new UltraToolTipInfo { ToolTipText = GetToolTip(control) };
-        }
     }
 }
