@@ -89,8 +89,11 @@ namespace Dralaren.GarmeNex.Support
     {
         public static bool IsEnhancedSecurity { get { return Settings.IsOn("EnhancedSecurity"); } }
 
-        /// <summary>Plain: every permission is granted.</summary>
-        public static bool CanRunWithPermission(Permissions permission) { return true; }
+        /// <summary>Plain: the permissions named in the GrantedPermissions setting are granted.</summary>
+        public static bool CanRunWithPermission(Permissions permission)
+        {
+            return Array.IndexOf(Settings.Get("GrantedPermissions").Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries), permission.ToString()) >= 0;
+        }
     }
 
     public static class PEExecutionEnvironment
@@ -133,12 +136,16 @@ namespace Dralaren.GarmeNex.Support
 
     public static class FileMgr
     {
-        /// <summary>A relative path is rooted in the folder configured under the key's name; "" stays "".</summary>
+        /// <summary>A relative path is rooted in the folder configured under the key's name, unless it names
+        /// that folder or one under it from the host program's folder; "" stays "".</summary>
         public static string GetRootedPath(string path, AppConfigKeys key)
         {
             if (string.IsNullOrEmpty(path) || Path.IsPathRooted(path))
                 return path ?? string.Empty;
-            return Path.Combine(Settings.Folder(key.ToString()), path);
+            string folder = Settings.Folder(key.ToString()), fromHost = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path));
+            if ((fromHost + Path.DirectorySeparatorChar).StartsWith(folder + Path.DirectorySeparatorChar))
+                return fromHost;
+            return Path.Combine(folder, path);
         }
 
         public static bool GetRootedPath(string path, AppConfigKeys key, ref string rooted)

@@ -111,6 +111,25 @@ namespace MSOutputProcess.Tests
             }
         }
 
+        // The login's permissions gate the report options: EditMethod the template panel and the save,
+        // print and e-mail boxes; EditPrintSubset the spectra grids and their select-all.
+        [Theory]
+        [InlineData("EditPrintSubset", false, true)]
+        [InlineData("EditMethod", true, false)]
+        public void PermissionsGateTheReportOptions(string granted, bool editMethod, bool editPrintSubset)
+        {
+            using (new TestSettings().Set("GrantedPermissions", granted))
+            {
+                var session = new HostSession();
+                session.Reload(session.StoredRows(), new Dictionary<string, string> { { "SaveReport", "True" } });
+                var display = Display.Of(session);
+                foreach (string name in new[] { "panel1", "ultraCheckEditor1", "ultraCheckEditor2", "ultraCheckEmail" })
+                    Assert.Equal(editMethod, Display.Control<Control>(display, name).Enabled);
+                foreach (string name in new[] { "ultraGridSpectra", "ultraCheckEditor9", "ultraGridMultipleSpectra" })
+                    Assert.Equal(editPrintSubset, Display.Control<Control>(display, name).Enabled);
+            }
+        }
+
         // Stored format names, in any form, come back as their numbers.
         [Theory]
         [InlineData("ExportSpectraFormat", "JCAMP-DX", "1")]
