@@ -36,9 +36,10 @@ namespace MSOutputProcess.Tests
             Display.Control<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(display, "ultraCheckIncludeAll").Checked = false;
             Assert.Empty((ArrayList)((TransformParameters)session.Plugin.GetTransformParametersCopy())["PrintSections"]);
 
-            session.Plugin.GetDefaultTransformParameters();
+            var defaults = (TransformParameters)session.Plugin.GetDefaultTransformParameters();
 
-            Assert.Equal(7, ((ArrayList)((TransformParameters)session.Plugin.GetTransformParametersCopy())["PrintSections"]).Count);
+            Assert.Equal(7, ((ArrayList)defaults["PrintSections"]).Count);
+            Assert.Empty((ArrayList)((TransformParameters)session.Plugin.GetTransformParametersCopy())["PrintSections"]);
         }
 
         [Fact]

@@ -7,6 +7,7 @@ using Dralaren.GarmeNex.Host;
 using Dralaren.GarmeNex.HostProgram;
 using Dralaren.GarmeNex.MSInterfaces;
 using Dralaren.GarmeNex.MSProcessBase;
+using Dralaren.GarmeNex.MSQuantProcess;
 using Dralaren.GarmeNex.Support;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinTabControl;
@@ -36,6 +37,11 @@ namespace MSOutputProcess.Tests
             return session.Host.Plugins.First(p => p.DisplayName == name).ID;
         }
 
+        private static DataTable Results(HostSession session, string name, string table)
+        {
+            return ((SampleGraph)session.Host.FindPlugin(Spectrum(session, name))).ProcessResult("Quant").Result.Tables[table];
+        }
+
         // J6: the report button lists the sample and its spectra; only the ticked ones are reported.
         [Fact]
         public void ReportingModeReportsOnlyTheSelectedSpectra()
@@ -56,6 +62,21 @@ namespace MSOutputProcess.Tests
                 Assert.True(session.Run());
 
                 Assert.Equal(new[] { "Sample 1.rtf" }, folder.Files("Reports"));
+            }
+        }
+
+        // Two spectra of the chain with one display name: each is kept or dropped on its own.
+        [Fact]
+        public void SpectraSharingADisplayNameAreSelectedOneByOne()
+        {
+            using (var folder = new RunFolder())
+            {
+                var session = folder.Session("SaveReport=True", "ReportingOutput=1", "SelectedSpectrum=Spectrum B");
+                var twin = new SampleGraph(session.Host, "twin-graph", "twin-set", "Spectrum A", session.Sample.ID);
+                session.Host.Register(twin);
+                session.Chain.StepsSourceSpectra[HostSession.OutputStep].Add(new NamedIDSet2C1I { dataSetId = twin.DataSetId, DisplayName = twin.DisplayName });
+                Assert.True(session.Run());
+                Assert.Equal(new[] { "Sample 1_Spectrum B.rtf" }, folder.Files("Reports"));
             }
         }
 
@@ -87,12 +108,30 @@ namespace MSOutputProcess.Tests
             Assert.Equal("RMS error", quant.Columns["PropertyRMSError_Protein"].Caption);
             Assert.Equal(new object[] { "14.3", "0.21", null, null }, quant.Rows[0].ItemArray.Skip(12).Select(v => v is System.DBNull ? null : v).ToArray());
             Assert.Equal("24.1", quant.Rows[1]["PropertyValue_Fat"]);
+
+            // Two quant results of one property share its column; the later row keeps its other values.
+            foreach (DataRow detail in Results(session, "Spectrum B", "QuantDetails").Select("RowID = 2"))
+                detail["Property"] = "Protein";
+            quant = Read<DataTable>(Source(session, Spectrum(session, "Spectrum B")), "QuantResults");
+            Assert.Equal(new object[] { "24.1", "%" }, new[] { quant.Rows[1]["PropertyValue_Protein"], quant.Rows[1]["PropertyUnits_Protein"] });
         }
 
-        [Fact]
-        public void VisibilityRulesDecideTheQuantLayoutRows()
+        // The quant results may hold the algorithm as its enum value or as its number.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void VisibilityRulesDecideTheQuantLayoutRows(bool algorithmAsEnum)
         {
             var session = new HostSession();
+            if (algorithmAsEnum)
+            {
+                DataTable results = Results(session, "Spectrum A", "QuantResults");
+                DataColumn algorithm = results.Columns.Add("Algorithm", typeof(object));
+                foreach (DataRow row in results.Rows)
+                    row[algorithm] = (QuantAlgorithmType)(int)row["MethodAlgorithm"];
+                results.Columns.Remove("MethodAlgorithm");
+                algorithm.ColumnName = "MethodAlgorithm";
+            }
             DataTable layout = Read<DataTable>(Source(session, Spectrum(session, "Spectrum A")), "QuantColumns");
 
             Assert.Equal(new[] { "SampleNameID", "MethodName", "PropertyValue", "PropertyRMSError" },

@@ -111,7 +111,7 @@ namespace MSOutputProcess.Tests
                 Assert.True(session.Run());
                 Assert.StartsWith("{\\rtf1", File.ReadAllText(folder["Reports/Sample 1_Spectrum A.rtf"]));
 
-                session = folder.Session("ExportResultToFolder=True", "ExportResultFormat=1");
+                session = folder.Session("ExportResultToFolder=True", "ExportResultFormat=1", "ExportResultFolder=" + folder["Results"] + "/");
                 Assert.True(session.Run());
                 Assert.Equal(";" + folder["Results/Spectrum B_Result.xls"], session.RecordedFiles()["Spectrum B"]);
             }
@@ -136,7 +136,7 @@ namespace MSOutputProcess.Tests
         }
 
         [Fact]
-        public void LongReportPathsAreCutTo240CharactersBeforeTheExtension()
+        public void LongReportPathsAreCutTo240CharactersWithTheExtension()
         {
             using (var folder = new RunFolder())
             {
@@ -144,7 +144,7 @@ namespace MSOutputProcess.Tests
                 var session = folder.Session("SaveReport=True", "ReportFolder=" + deep);
                 Assert.True(session.Run());
                 string[] reports = Directory.GetFiles(deep).OrderBy(f => f).ToArray();
-                Assert.Equal(240, reports[0].Length - ".rtf".Length);
+                Assert.Equal(240, reports[0].Length);
                 Assert.EndsWith(".rtf", reports[0]);
                 Assert.Equal(reports[0].Replace(".rtf", "_1.rtf"), reports[1]);
             }

@@ -151,10 +151,8 @@ namespace Dralaren.GarmeNex.MSOutputProcess
                                 string sFilter = string.Format("RowID = {0}", rowID);
                                 DataTable tbDetailsFiltered = FilteredTable(tbDetails, sFilter, string.Empty);
                                 // Called once for each result row, but the fixed columns are added
-                                // only on the first call. Detail property columns are added on
-                                // every call, so if a later row repeats a column name, Columns.Add
-                                // throws. That exception is caught inside the method, and any
-                                // remaining columns for that row are skipped.
+                                // only on the first call. Detail property columns are added when a
+                                // row brings a column name not yet in the table.
                                 MakeOutputResultColumns(tbDetailsFiltered, tbOutputResults, columnCaptions);
                                 DataRow rowOutputResult = tbOutputResults.NewRow();
                                 PopulateResultTable(rowResult, tbDetailsFiltered, rowOutputResult);
@@ -289,10 +287,9 @@ namespace Dralaren.GarmeNex.MSOutputProcess
                                 // row instead.
                                 tbLayout.Rows[tbLayout.Rows.Count - 1]["multiple"] = (bool)true;
                                 // Look for the particular Quant Method
-                                string methodType = tbQuantResults.Rows[i]["MethodAlgorithm"].ToString();
-                                // The algorithm is formatted into the filter as written, with no
-                                // quotes, so it must match how MethodAlgorithm is stored in the
-                                // visibility table.
+                                string methodType = Convert.ToInt32(tbQuantResults.Rows[i]["MethodAlgorithm"]).ToString();
+                                // The algorithm is formatted into the filter as its number, with no
+                                // quotes, whether the results hold it as a number or as its enum.
                                 string sFilter3 = string.Format("MethodAlgorithm = {0}", methodType);
                                 foreach (DataRow row in tbLayoutRules.Select(sFilter3))
                                 {
@@ -568,11 +565,11 @@ namespace Dralaren.GarmeNex.MSOutputProcess
                     // columns.
                     string sColumnName = PEQuantResult.PropertyColumnName(propID, prop);
                     string sColumnCaption = rowDetail["PropertyIDDisplay"].ToString();
+                    if (tbOutputResults.Columns.Contains(sColumnName)) continue;
                     DataColumn dc = tbOutputResults.Columns.Add(sColumnName, typeof(string));
                     dc.Caption = sColumnCaption;
                     // The "Lookup" extended property records the property ID name, presumably for
-                    // the consumer that renders the value. ExtendedProperties.Add throws if the
-                    // key already exists on the column.
+                    // the consumer that renders the value.
                     dc.ExtendedProperties.Add("Lookup", sLexCode);
                 }
             }

@@ -292,8 +292,9 @@ namespace Dralaren.GarmeNex.MSOutputProcess
 				(TransformParameters)base.GetTransformParametersCopy();
 
 			// The section defaults are reread from the template file on every call, so edits to
-			// the template's defaultChecked attributes apply here without a restart.
-			centralTransformParameters["PrintSections"] = DefaultCheckedSections;
+			// the template's defaultChecked attributes apply here without a restart. The central
+			// parameters keep the user's current selection.
+			parmsDefault["PrintSections"] = DefaultCheckedSections;
 
 			return parmsDefault;
 		}

@@ -3628,7 +3628,7 @@ namespace Dralaren.GarmeNex.MSOutputProcess
             this.ultraOptionSet2.Enabled = checkExportToFolder;
             this.ultraTextEditor7.Enabled = checkExportToFolder;
             this.ultraButton7.Enabled = checkExportToFolder;
-            this.transformParameters["ReadyCheckExportResultToFolder"] = ultraCheckEditor10.Checked.ToString();
+            this.transformParameters["ReadyCheckExportResultToFolder"] = ultraCheckEditor10.Checked;
             this.FireProcessSettingsChanged();
         }
 
@@ -3671,7 +3671,7 @@ namespace Dralaren.GarmeNex.MSOutputProcess
             bool bValue = this.ultraOptionSet2.ValueList.SelectedIndex == 1;
             if (!transformParameters.Contains("ReadyCheckAppendResultToFile"))
             {
-                transformParameters.Add("ReadyCheckAppendResultToFile", true);
+                transformParameters.Add("ReadyCheckAppendResultToFile", bValue);
             }
             else
             {

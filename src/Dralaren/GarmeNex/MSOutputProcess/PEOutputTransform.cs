@@ -395,9 +395,10 @@ namespace Dralaren.GarmeNex.MSOutputProcess
 		string GetFullPath(string folderPath, string baseNameWithoutExt, string extension )
 		{
 			// GetFileName of the folder is empty for a drive root such as "C:\", and then the name
-			// is appended straight to the root to avoid a doubled separator.
-			string fullPath = Path.GetFullPath(folderPath);
-			string dirName = Path.GetFileName( folderPath );
+			// is appended straight to the root to avoid a doubled separator. A folder that ends
+			// with a separator is taken without it.
+			string fullPath = Path.GetFullPath(folderPath).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+			string dirName = Path.GetFileName( fullPath );
 			string rootName = Path.GetPathRoot(folderPath);
 			string pathName;
 			if (dirName.Length > 0)
@@ -427,7 +428,7 @@ namespace Dralaren.GarmeNex.MSOutputProcess
                 {
                     extOfOriginal = Path.GetExtension(basePathname);
                     pathname = basePathname.Substring(0, pathname.Length - extOfOriginal.Length);
-                    pathname = pathname.Substring(0, Math.Min(pathname.Length, maxBasePathLength));
+                    pathname = pathname.Substring(0, Math.Min(pathname.Length, maxBasePathLength - extOfOriginal.Length));
                     pathname += extOfOriginal;
                 }
 
@@ -479,8 +480,8 @@ namespace Dralaren.GarmeNex.MSOutputProcess
 			try
 			{
 				// These casts throw when the value is missing or not a bool; the exception is
-				// swallowed below and the sample counts as a success because bReturn is still
-				// true. Email and show are optional and default to false.
+				// recorded below and fails the sample. Email and show are optional and default
+				// to false.
 				bool saveReport = (bool)transformParameters["SaveReport"];
 				bool printReport= (bool)transformParameters["PrintReport"];
                 bool emailReport = transformParameters["EmailReport"] != null ? (bool)transformParameters["EmailReport"] : false;
@@ -630,8 +631,10 @@ namespace Dralaren.GarmeNex.MSOutputProcess
 					}
 				}
 			}
-			catch(Exception)
+			catch(Exception ex)
 			{
+				bReturn = false;
+				errorList.Add(ex.Message);
 			}
 			return bReturn;
 		}

@@ -693,8 +693,7 @@ namespace Dralaren.GarmeNex.MSOutputProcess
                     }
                     ArrayList selectedSpectra = (ArrayList)transformParameters["SelectedSpectrum"];
                     // The loop walks backwards so that RemoveAt does not shift entries still to be
-                    // checked. chainSpectraNames is only read here, and its indices match the IDs
-                    // only while both lists line up one to one.
+                    // checked. chainSpectraNames is only read here; its indices match the IDs.
                     for (int i = chainSpectraIDs.Count - 1; i >= 0; i--)
                     {
                         if (!selectedSpectra.Contains(chainSpectraNames[i]))
@@ -807,14 +806,15 @@ namespace Dralaren.GarmeNex.MSOutputProcess
         }
 
         /// <summary>
-        /// Lists the distinct display names, built the same way as the IDs. Two spectra with the
-        /// same name count once, so this list can be shorter than the ID list.
+        /// Lists the display names in step with ChainSourceSpectraIDs: one per distinct ID, so two
+        /// spectra with the same name each keep theirs.
         /// </summary>
         private List<string> ChainSourceSpectraNames
         {
             get
             {
                 List<string> chainSpectraNames = new List<string>();
+                List<string> chainSpectraIDs = new List<string>();
                 try
                 {
                     if (ChainTransformUI != null)
@@ -826,8 +826,11 @@ namespace Dralaren.GarmeNex.MSOutputProcess
                             for (int i = 0; i < specra.Count; i++)
                             {
                                 NamedIDSet2C1I nds = specra[i];
-                                if (!chainSpectraNames.Contains(nds.DisplayName))
+                                if (!chainSpectraIDs.Contains(nds.dataSetId))
+                                {
+                                    chainSpectraIDs.Add(nds.dataSetId);
                                     chainSpectraNames.Add(nds.DisplayName);
+                                }
                             }
                         }
                     }
